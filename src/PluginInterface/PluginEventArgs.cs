@@ -1,0 +1,14 @@
+using PluginInterface;
+
+namespace PluginInterface
+{
+    /// <summary>
+    /// Payload for host events; Tag carries any object that the sender and handler agree on.
+    /// </summary>
+    public  class PluginEventArgs
+    {
+        #region Properties
+        public object Tag;
+        #endregion
+    }
+}
