@@ -60,11 +60,9 @@ namespace PluginInterface
         /// </remarks>
         public virtual string Version
         {
-            // Reads the version of the assembly that contains PluginBase, not the subclass's
-            // assembly, so every plugin built on this base shows the same version.
             get
             {
-                Assembly ThisAssembly = Assembly.GetExecutingAssembly();
+                Assembly ThisAssembly = GetType().Assembly;
                 AssemblyName AssemblyName = ThisAssembly.GetName();
                 return AssemblyName.Version.ToString();
             }

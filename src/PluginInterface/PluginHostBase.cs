@@ -51,9 +51,10 @@ namespace PluginInterface
         /// </summary>
         public void FireEvent(object sender, PluginEventArgs e)
         {
-            if (_event != null)
+            PluginEvent handler = _event;
+            if (handler != null)
             {
-                _event(sender, e);
+                handler(sender, e);
             }
         }
         public virtual bool InitLogging()
