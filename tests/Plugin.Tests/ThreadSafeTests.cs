@@ -40,8 +40,9 @@ namespace Plugin.Tests
                 Application.Run(_form);
             });
             _uiThread.SetApartmentState(ApartmentState.STA);
+            _uiThread.IsBackground = true;
             _uiThread.Start();
-            shown.WaitOne();
+            Assert.True(shown.WaitOne(30000), "The form was not shown");
         }
 
         public void Dispose()
