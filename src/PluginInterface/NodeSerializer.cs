@@ -87,12 +87,14 @@ namespace PluginInterface
         }
 
         /// <summary>
-        /// Expects the "type" attribute that WriteXml writes. If the type cannot be resolved,
-        /// XmlSerializer receives null and throws.
+        /// Expects the "type" attribute that WriteXml writes. A type that cannot be resolved, or
+        /// that is not a T, throws before anything is read.
         /// </summary>
         public void ReadXml(XmlReader reader)
         {
             Type BaseType = GetType(reader.GetAttribute("type"));
+            if (!typeof(T).IsAssignableFrom(BaseType))
+                throw new InvalidOperationException("The type attribute does not name a " + typeof(T).FullName + ".");
 
             reader.ReadStartElement();
 

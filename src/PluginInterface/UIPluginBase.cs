@@ -72,13 +72,14 @@ namespace PluginInterface
             return null;
         }
         /// <summary>
-        /// The handle from GetHicon is never released, and the bitmap is not disposed.
+        /// The handle from GetHicon is never released.
         /// </summary>
         public Icon IconFromImage(Image img)
         {
-            Bitmap b = new Bitmap(img);
-
-            return Icon.FromHandle(b.GetHicon());
+            using (Bitmap b = new Bitmap(img))
+            {
+                return Icon.FromHandle(b.GetHicon());
+            }
         }
         public Image ImageFromIcon(Icon ico)
         {

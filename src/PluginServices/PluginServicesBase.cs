@@ -50,15 +50,16 @@ namespace PluginServices
             }
         }
         /// <summary>
-        /// Replaces the whole plugin list. Only the given folder and its direct "Plugin.*"
-        /// subfolders are scanned, and only "Plugin.*" files ending in ".dll" are loaded.
+        /// Replaces the whole plugin list, disposing the plugins it held. Only the given folder and
+        /// its direct "Plugin.*" subfolders are scanned, and only "Plugin.*" files ending in ".dll"
+        /// are loaded.
         /// </summary>
         public void FindPlugins(string Path)
         {
 
             lock (_availablePlugins)
             {
-                _availablePlugins.Clear();
+                ClosePlugins();
             }
             // The base folder comes first, so its plugins are added before those from subfolders.
             List<string> Dirs = new List<string>();

@@ -23,6 +23,16 @@ namespace Plugin.Tests
             public int Radius;
         }
 
+        public class Marker
+        {
+            public static int Made;
+
+            public Marker()
+            {
+                Made++;
+            }
+        }
+
         public class Drawing
         {
             public NodeSerializer<Shape> Main;
@@ -60,6 +70,11 @@ namespace Plugin.Tests
             Assert.Equal("wheel", circle.Name);
             Assert.Equal(3, circle.Radius);
             Assert.Null((Shape)read.Spare);
+
+            int made = Marker.Made;
+            string other = "<Drawing><Main type=\"" + typeof(Marker).AssemblyQualifiedName + "\"><Marker /></Main></Drawing>";
+            Assert.Throws<System.InvalidOperationException>(() => serializer.Deserialize(new StringReader(other)));
+            Assert.Equal(made, Marker.Made);
         }
     }
 }
