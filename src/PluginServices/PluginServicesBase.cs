@@ -43,10 +43,7 @@ namespace PluginServices
                     p.Instance.Dispose();
                     p.Instance = null;
                 }
-                lock (_availablePlugins)
-                {
-                    _availablePlugins.Clear();
-                }
+                _availablePlugins.Clear();
             }
         }
         /// <summary>
@@ -57,10 +54,7 @@ namespace PluginServices
         public void FindPlugins(string Path)
         {
 
-            lock (_availablePlugins)
-            {
-                ClosePlugins();
-            }
+            ClosePlugins();
             // The base folder comes first, so its plugins are added before those from subfolders.
             List<string> Dirs = new List<string>();
             Dirs.Add(Path);
@@ -87,8 +81,8 @@ namespace PluginServices
         {
             try
             {
-                Assembly Plugin = Assembly.LoadFrom(fileInfo.FullName);
-                LoadPlugin(fileInfo, Plugin);
+                Assembly pluginAssembly = Assembly.LoadFrom(fileInfo.FullName);
+                LoadPlugin(fileInfo, pluginAssembly);
 
 
             }
@@ -99,11 +93,9 @@ namespace PluginServices
         /// Creates one instance of each public, non-abstract type that implements IPlugin. A
         /// failure while creating one ends the scan of the rest of that assembly.
         /// </summary>
-        private void LoadPlugin(FileInfo fileInfo, Assembly Plugin)
+        private void LoadPlugin(FileInfo fileInfo, Assembly pluginAssembly)
         {
-            int Count = 0;
-
-            foreach (Type ExportedPluginType in Plugin.GetTypes())
+            foreach (Type ExportedPluginType in pluginAssembly.GetTypes())
             {
                 if (ExportedPluginType.IsPublic)
                 {
@@ -113,17 +105,12 @@ namespace PluginServices
                         // IPlugin comes from another loaded copy of the interface assembly; the
                         // cast below then fails.
                         Type typeInterface = ExportedPluginType.GetInterface("PluginInterface.IPlugin", true);
-                        Type typeUIInterface = ExportedPluginType.GetInterface("PluginInterface.IUIPlugin", true);
-                        Type typeBatchInterface = ExportedPluginType.GetInterface("PluginInterface.IBatchInterface", true);
 
-                        bool hasInterface = typeInterface != null;
-
-
-                        if (hasInterface)
+                        if (typeInterface != null)
                         {
                             AvailablePlugin plugin = new AvailablePlugin();
                             plugin.AssemblyPath = fileInfo.FullName;
-                            plugin.Instance = (IPlugin)Activator.CreateInstance(Plugin.GetType(ExportedPluginType.ToString()));
+                            plugin.Instance = (IPlugin)Activator.CreateInstance(ExportedPluginType);
                             // The host is set before Initialize so that the plugin can use it
                             // during start-up.
                             plugin.Instance.Host = _host;
@@ -137,7 +124,6 @@ namespace PluginServices
                                 {
                                     _availablePlugins.Add(plugin);
                                 }
-                                Count++;
                             }
                             catch
                             {
@@ -148,13 +134,10 @@ namespace PluginServices
                                 catch { }
                             }
                             #endregion
-                            plugin = null;
                         }
-                        typeInterface = null;
                     }
                 }
             }
-            Plugin = null;
         }
         /// <summary>
         /// Returns the first loaded plugin whose exact runtime type matches; a derived type does
