@@ -92,13 +92,13 @@ namespace PluginInterface
         /// </summary>
         public void ReadXml(XmlReader reader)
         {
-            Type BaseType = GetType(reader.GetAttribute("type"));
-            if (!typeof(T).IsAssignableFrom(BaseType))
+            Type nodeType = GetType(reader.GetAttribute("type"));
+            if (!typeof(T).IsAssignableFrom(nodeType))
                 throw new InvalidOperationException("The type attribute does not name a " + typeof(T).FullName + ".");
 
             reader.ReadStartElement();
 
-            _node = (T)new XmlSerializer(BaseType).Deserialize(reader);
+            _node = (T)new XmlSerializer(nodeType).Deserialize(reader);
 
             reader.ReadEndElement();
         }

@@ -62,9 +62,7 @@ namespace PluginInterface
         {
             get
             {
-                Assembly ThisAssembly = GetType().Assembly;
-                AssemblyName AssemblyName = ThisAssembly.GetName();
-                return AssemblyName.Version.ToString();
+                return GetType().Assembly.GetName().Version.ToString();
             }
         }
         /// <summary>

@@ -490,8 +490,7 @@ namespace PluginInterface
                 if (ctrl.InvokeRequired)
                 {
                     Object[] param = new Object[] { ctrl, index };
-                    System.Windows.Forms.ListViewItem item = (System.Windows.Forms.ListViewItem)ctrl.Invoke(new getListViewElementDelegate(getListViewElement), param);
-                    return item;
+                    return (System.Windows.Forms.ListViewItem)ctrl.Invoke(new getListViewElementDelegate(getListViewElement), param);
                 }
                 else return ctrl.Items[index];
             }
@@ -662,7 +661,7 @@ namespace PluginInterface
         public class ToolStripItem {
             public delegate void ToggleToolStripEnabledDelegate(System.Windows.Forms.ToolStripItem ctrl, bool enabled);
 
-            private delegate void WithArguments(System.Windows.Forms.ToolStripLabel toolStrip, string text);
+            private delegate void WithArguments(System.Windows.Forms.ToolStripLabel label, string text);
 
             public static void ToggleVisible(System.Windows.Forms.ToolStripItem ctrl, bool visible) {
                 if (ctrl.Owner.InvokeRequired)
@@ -683,9 +682,9 @@ namespace PluginInterface
                 // The lambda captures toolStripLabel but compares against its argument; both refer
                 // to the same label because the same one is passed to Invoke.
                 if (toolStripLabel.Owner.InvokeRequired) {
-                    WithArguments withArguments = (toolStrip, textVal) => {
+                    WithArguments withArguments = (label, textVal) => {
                         foreach (System.Windows.Forms.ToolStripItem childControl in toolStripLabel.Owner.Items) {
-                            if (childControl == toolStrip) {
+                            if (childControl == label) {
                                 childControl.Text = textVal;
                             }
                         }
@@ -718,11 +717,11 @@ namespace PluginInterface
             {
                 if (toolStripLabel.Owner.InvokeRequired)
                 {
-                    WithArguments withArguments = (toolStrip, textVal) =>
+                    WithArguments withArguments = (label, textVal) =>
                     {
                         foreach (System.Windows.Forms.ToolStripItem childControl in toolStripLabel.Owner.Items)
                         {
-                            if (childControl == toolStrip)
+                            if (childControl == label)
                             {
                                 childControl.ToolTipText = textVal;
                             }

@@ -35,7 +35,7 @@ namespace PluginInterface
         public virtual Icon Icon
         {
             // Throws if MainInterface is null.
-            get { return ((Form)MainInterface).Icon; }
+            get { return MainInterface.Icon; }
         }
 
         public virtual string Caption
@@ -53,7 +53,7 @@ namespace PluginInterface
         }
         public virtual void Close()
         {
-            ((Form)MainInterface).Close();
+            MainInterface.Close();
         }
         public virtual void Hide()
         {
